@@ -203,6 +203,7 @@ public class Menu : MonoBehaviour {
 			if(GUI.Button (new Rect(SW*0.44f,SH*0.615f,SW*0.12f,SH*0.255f),string.Empty, mySkin.customStyles[0]))
 			{
 				AudioListener.volume = 1;
+				StartCoroutine(Load());
 				Application.LoadLevel(1);
 			}//Continue
 			
