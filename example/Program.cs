@@ -29,25 +29,31 @@ public static class Host
         Application.loadedLevel = index;
         Screen.width = 800;
         Screen.height = 480;
-        var level = index == 0 ? new[] { new GameObject { name = "Menu" } } : new[] { Car("Car"), Car("Pouche"), Car("Audi"), new GameObject { name = "Counter" } };
-        if (index == 0)
-        {
-            level[0].AddComponent<AudioSource>();
-            var menu = level[0].AddComponent<Menu>();
-            foreach (var field in "spalsh texQuit settingDialog Sound slider InerSlider Music BG title Needle".Split())
-                typeof(Menu).GetField(field).SetValue(menu, new Texture2D { name = field });
-            menu.mySkin = new GUISkin { customStyles = Enumerable.Range(0, 18).Select(i => new GUIStyle()).ToArray() };
-            menu.FontSize = new GUIStyle();
-        }
-        else
-        {
-            var counter = level[3].AddComponent<Counter>();
-            counter.Car = level[0].GetComponent<CarControl>();
-            counter.Pouche = level[1].GetComponent<CarControl>();
-            counter.Audi = level[2].GetComponent<CarControl>();
-        }
+        var level = index == 0 ? Menu() : Race();
         Call(level, "Start");
         return level;
+    }
+
+    static GameObject[] Menu()
+    {
+        var menuObject = new GameObject { name = "Menu" };
+        menuObject.AddComponent<AudioSource>();
+        var menu = menuObject.AddComponent<Menu>();
+        foreach (var field in "spalsh texQuit settingDialog Sound slider InerSlider Music BG title Needle".Split())
+            typeof(Menu).GetField(field).SetValue(menu, new Texture2D { name = field });
+        menu.mySkin = new GUISkin { customStyles = Enumerable.Range(0, 18).Select(i => new GUIStyle()).ToArray() };
+        menu.FontSize = new GUIStyle();
+        return new[] { menuObject };
+    }
+
+    static GameObject[] Race()
+    {
+        var race = new[] { Car("Car"), Car("Pouche"), Car("Audi"), new GameObject { name = "Counter" } };
+        var counter = race[3].AddComponent<Counter>();
+        counter.Car = race[0].GetComponent<CarControl>();
+        counter.Pouche = race[1].GetComponent<CarControl>();
+        counter.Audi = race[2].GetComponent<CarControl>();
+        return race;
     }
 
     static GameObject Car(string name)

@@ -72,7 +72,7 @@ public class Tests
         PlayerPrefs.SetFloat("MusicVol", 0.25f);
         PlayerPrefs.SetString("MusicOn", "False");
         Host.Frame(level);
-        Assert.Equal(0.25f, level[0].GetComponent<AudioSource>().volume);
+        Assert.Equal(0.25f, menu.audio.volume);
         Assert.Equal(0.5f, menu.SVol);
         Assert.True(AudioListener.pause);
     }
@@ -110,7 +110,7 @@ public class Tests
         for (int i = 0; i < 1100; i++)
         {
             Host.Frame(level);
-            Assert.InRange(level[0].GetComponent<AudioSource>().pitch, 0.5f, 3);
+            Assert.InRange(menu.audio.pitch, 0.5f, 3);
         }
         Assert.InRange(menu.RotAngle, 160, 180);
     }
