@@ -23,13 +23,13 @@ if (!Application.quitting) Application.Quit();
 
 public static class Host
 {
-    // Builds a level as its scene would, then calls Start on its behaviours.
+    // Builds a level as its scene would, then sets the screen size (Unity lets it be read from Start on) and calls Start.
     public static GameObject[] Load(int index)
     {
         Application.loadedLevel = index;
+        var level = index == 0 ? Menu() : Race();
         Screen.width = 800;
         Screen.height = 480;
-        var level = index == 0 ? Menu() : Race();
         Call(level, "Start");
         return level;
     }

@@ -21,9 +21,9 @@ public class Menu : MonoBehaviour {
 	public Texture closebuttondialog;
 	public GUISkin mySkin; 
 	/// <summary>
-	/// Screen size is read once, when the component is created.
+	/// Screen size is read once, when the menu starts.
 	/// </summary>
-	private float SW = Screen.width,SH = Screen.height;
+	private float SW,SH;
 	private bool soundSetting;
 	public bool isQuit;
 	private bool istexTryMe = true;
@@ -48,9 +48,11 @@ public class Menu : MonoBehaviour {
 	
     public virtual void Start()
 	{
+		SW = Screen.width; SH = Screen.height;
 		FontSize.fontSize = (int)(SW*0.05f);
 		FontSize.normal.textColor = Color.green;
 		FontSize.font = FontType;
+		if(!PlayerPrefs.HasKey("MusicOn"))
 		PlayerPrefs.SetInt("MusicOn", 1);
 		Time.timeScale = 1;
 

@@ -51,13 +51,13 @@ public class Tests
     }
 
     [Fact]
-    public void MenuStartKeepsSoundOffTurnsMusicOnAndLoadsArt()
+    public void MenuStartKeepsSoundAndMusicOffAndLoadsArt()
     {
         PlayerPrefs.SetString("SoundOn", "False");
         PlayerPrefs.SetString("MusicOn", "False");
         LoadMenu();
         Assert.Equal("False", PlayerPrefs.GetString("SoundOn"));
-        Assert.Equal("True", PlayerPrefs.GetString("MusicOn"));
+        Assert.Equal("False", PlayerPrefs.GetString("MusicOn"));
         Assert.Equal("close", menu.closebuttondialog.name);
         PlayerPrefs.SetString("SoundOn", "no");
         LoadMenu();
@@ -96,6 +96,7 @@ public class Tests
     [Fact]
     public void SettingsSliderSavesTheVolume()
     {
+        Screen.width = Screen.height = 0;
         LoadMenu();
         Click(128, 365);
         Assert.True(menu.isSetting);
