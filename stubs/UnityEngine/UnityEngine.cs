@@ -68,7 +68,7 @@ public struct Rect
     public override string ToString() => $"({x:0.##}, {y:0.##}, {width:0.##}, {height:0.##})";
 }
 
-// Set by the host: the screen before the scene is built, the frame's time, key and click (from the top left).
+// Set by the host: the screen before Start, the frame's time, key and click (from the top left).
 public static class Screen { public static int width, height; }
 public static class Time { public static float timeScale = 1, deltaTime; }
 public enum KeyCode { Escape }
