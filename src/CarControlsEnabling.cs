@@ -1,13 +1,9 @@
-using UnityObject = UnityEngine.Object;
-using Color = UnityEngine.Color;
-using Application = UnityEngine.Application;
 using UnityEngine;
 [System.Serializable]
 public class CarControlsEnabling : MonoBehaviour
 {
     public CarControl carControls;
 
-    public CarControlsEnabling() {}
     public virtual void  Start (){
         // Off until Update first reads the setting.
         carControls.enabled = false;
