@@ -92,7 +92,7 @@ public class Menu : MonoBehaviour {
 			SVol = 0.5f;
 		
 		audio.volume = MVol;
-		if(timing <= 10){}else{timing =10;}
+		if(timing > 10){timing =10;}
 		Speed = Time.deltaTime *1000;
 		// With settings open, Escape closes settings instead of toggling the quit prompt.
 		if(Input.GetKeyDown(KeyCode.Escape) && !isSetting)
@@ -162,8 +162,7 @@ public class Menu : MonoBehaviour {
 			// Title slides left 0.002 screen widths per call; once past -1 it wraps to 1, so one
 			// pass takes 1000 calls.
 			tilteWidth-=0.002f;
-			if(tilteWidth >= -1){}
-			else{tilteWidth=1;}
+			if(tilteWidth < -1){tilteWidth=1;}
 
 			GUI.DrawTexture(new Rect(0,0,SW,SH),BG);
 			GUI.DrawTexture(new Rect(SW*	tilteWidth,SH*0.025f,SW*0.98f,SH*0.13f),title);
@@ -177,18 +176,18 @@ public class Menu : MonoBehaviour {
 			// Needle sweeps up 0.25° per OnGUI call from -30 to past 220 (1000 calls), then falls
 			// 0.5° per call back to -30 (about 500 calls), with pitch rising and falling
 			// alongside.
-			if(RotAngle <= 220){}else{increment = false; decrement = true; startMeter = false;}
+			if(RotAngle > 220){increment = false; decrement = true; startMeter = false;}
 			
 			if(decrement == true && startMeter == false)
 			{
 				RotAngle -= 0.5f;
 				pitch -=0.005f;
-				if( RotAngle > -30){}else{decrement = false; increment = true;}
+				if(RotAngle <= -30){decrement = false; increment = true;}
 			}
 			
 			// Engine pitch stays within 0.5 to 3; a starting value of 0 plays at 0.5.
-			if(pitch <= 3){}else{pitch = 3;}
-			if(pitch >= 0.5f){}else{pitch = 0.5f;}
+			if(pitch > 3){pitch = 3;}
+			if(pitch < 0.5f){pitch = 0.5f;}
 			
 			audio.pitch = pitch;
 			
